@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Reflection;
 using LiteGridTurbo.DemoShell;
 using Xunit;
@@ -24,6 +25,27 @@ namespace LiteGridTurbo.DemoShell.Tests
             var lines = text.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
             Assert.Equal(new[] { "System.InvalidOperationException: outer", "---", "System.ArgumentException: inner", "---" }, lines);
             Assert.Equal("<null exception>", CallPrivate("Describe", new object[] { null }));
+        }
+
+        [Fact]
+        public void ExtractEmbeddedAssets_UnpacksTheEngineAndSweepsAnEarlierRunsFolder()
+        {
+            string leftover = Path.Combine(Path.GetTempPath(), "LiteGridTurboDemo_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(leftover);
+            File.WriteAllText(Path.Combine(leftover, "TurboDemoCore.dll"), "stale");
+
+            string assetsDir = (string)CallPrivate("ExtractEmbeddedAssets");
+            try
+            {
+                Assert.False(Directory.Exists(leftover));
+                Assert.StartsWith(Path.Combine(Path.GetTempPath(), "LiteGridTurboDemo_"), assetsDir);
+                byte[] engine = File.ReadAllBytes(Path.Combine(assetsDir, "TurboDemoCore.dll"));
+                Assert.Equal("MZ", System.Text.Encoding.ASCII.GetString(engine, 0, 2));
+            }
+            finally
+            {
+                Directory.Delete(assetsDir, true);
+            }
         }
     }
 }
