@@ -28,7 +28,7 @@ namespace LiteGridTurbo.DemoShell.Tests
         }
 
         [Fact]
-        public void ExtractEmbeddedAssets_UnpacksTheEngineAndSweepsAnEarlierRunsFolder()
+        public void ExtractEmbeddedAssets_UnpacksTheEngineAndSnippetsAndSweepsAnEarlierRunsFolder()
         {
             string leftover = Path.Combine(Path.GetTempPath(), "LiteGridTurboDemo_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(leftover);
@@ -41,6 +41,10 @@ namespace LiteGridTurbo.DemoShell.Tests
                 Assert.StartsWith(Path.Combine(Path.GetTempPath(), "LiteGridTurboDemo_"), assetsDir);
                 byte[] engine = File.ReadAllBytes(Path.Combine(assetsDir, "TurboDemoCore.dll"));
                 Assert.Equal("MZ", System.Text.Encoding.ASCII.GetString(engine, 0, 2));
+                // The Show Code pane reads each module's snippet from the same place.
+                foreach (var module in ModuleCatalog.All)
+                    if (module.VbaFile != null)
+                        Assert.True(File.Exists(Path.Combine(assetsDir, "vba_snippets", module.VbaFile)), module.VbaFile);
             }
             finally
             {
