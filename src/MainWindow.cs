@@ -968,10 +968,10 @@ namespace LiteGridTurbo.DemoShell
             // 4. Resize observed at the HWND level: the client size must change when the window is resized.
             RECT before;
             NativeMethods.GetClientRect(_host.GridHandle, out before);
-            // These are the same values the constructor sets. The assertion relies on the client
-            // rect read before this point differing from the one read after layout.
-            Width = 1200;
-            Height = 800;
+            // The window is shrunk from the constructor's 1200 x 800, so the grid's client rect
+            // read after layout must differ from the one read before.
+            Width = 1000;
+            Height = 700;
             UpdateLayout();
             RECT after;
             NativeMethods.GetClientRect(_host.GridHandle, out after);
