@@ -1105,10 +1105,12 @@ namespace LiteGridTurbo.DemoShell
             }
             lines.Add("PASS PREREQ: ADODB.Recordset resolves");
 
+            int failedModules = 0;
             // This loop walks every catalog entry, "_internal" ones included. Each module is
             // checked on a fresh host, and the previous one is disposed first.
             foreach (var mod in ModuleCatalog.All)
             {
+                int failuresBefore = failures;
                 try
                 {
                     _gridPane.Child = null;
@@ -1376,12 +1378,12 @@ namespace LiteGridTurbo.DemoShell
                     failures++;
                     lines.Add(string.Format("FAIL id={0} key={1}: THREW {2}", mod.Id, mod.Key, ex.Message));
                 }
+                if (failures > failuresBefore) failedModules++;
             }
 
-            // This header counts failures, not modules. A module with several failing checks
-            // lowers the loaded count by more than one, so the number can drop below zero.
+            // This header counts modules: a module with one or more failing checks counts once.
             lines.Insert(0, string.Format("Verify-all-modules: {0}/{1} modules loaded without error",
-                ModuleCatalog.All.Count - failures, ModuleCatalog.All.Count));
+                ModuleCatalog.All.Count - failedModules, ModuleCatalog.All.Count));
             System.IO.File.WriteAllText(_verifyAllOut, string.Join("\r\n", lines) + "\r\n", Encoding.UTF8);
             // Exit code 0 is returned only when no check in any module failed.
             Application.Current.Shutdown(failures == 0 ? 0 : 1);
