@@ -51,5 +51,21 @@ namespace LiteGridTurbo.DemoShell.Tests
                 Directory.Delete(assetsDir, true);
             }
         }
+
+        [Fact]
+        public void PreloadNativeEngine_RefusesAFolderWithoutTheEngine()
+        {
+            string emptyDir = Path.Combine(Path.GetTempPath(), "preload_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(emptyDir);
+            try
+            {
+                var ex = Assert.Throws<TargetInvocationException>(() => CallPrivate("PreloadNativeEngine", emptyDir));
+                Assert.IsType<FileNotFoundException>(ex.InnerException);
+            }
+            finally
+            {
+                Directory.Delete(emptyDir, true);
+            }
+        }
     }
 }
