@@ -195,7 +195,6 @@ int EXPORT TurboDemo_SetDemoOption(Instance *inst, int optionId, int value)
 int EXPORT TurboDemo_ExecuteDemoAction(Instance *inst, int actionId)
 {
     if (!inst) return ERR_NULL_HANDLE;
-    SetStatus(inst, L"Stand-in engine: module %d action %d recorded, %d rows", inst->moduleId, actionId, inst->rowCount);
     if (actionId == ACTION_FireTestEvent && inst->sink)
     {
         wchar_t text[64];
@@ -204,6 +203,8 @@ int EXPORT TurboDemo_ExecuteDemoAction(Instance *inst, int actionId)
         inst->sink(EVENT_TestEvent, inst->moduleId, actionId, text);
         SetStatus(inst, L"Stand-in engine: module %d action %d sent the test event", inst->moduleId, actionId);
     }
+    else
+        SetStatus(inst, L"Stand-in engine: module %d action %d recorded, %d rows", inst->moduleId, actionId, inst->rowCount);
     return 0;
 }
 
@@ -261,8 +262,7 @@ int EXPORT TurboDemo_LoadDirectoryPathMode(Instance *inst, const wchar_t *path, 
         return ERR_NO_FOLDER;
     }
     wchar_t root[MAX_PATH * 4];
-    _snwprintf(root, MAX_PATH * 4 - 1, L"%ls", path);
-    root[MAX_PATH * 4 - 1] = L'\0';
+    CopyText(path, root, MAX_PATH * 4);
     size_t length = wcslen(root);
     if (length > 0 && (root[length - 1] == L'\\' || root[length - 1] == L'/')) root[length - 1] = L'\0';
     ListFolder(inst, root, L"", mode == 0 ? 1 : mode == 2 ? 2 : -1);
