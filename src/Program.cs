@@ -99,9 +99,9 @@ namespace LiteGridTurbo.DemoShell
         /// Creates a fresh per-process temp folder and copies every embedded asset (the native DLL,
         /// the per-window controller JSON files, and the shell's own config) into it, preserving the
         /// relative layout from the embedded resource name. Resource names are
-        /// <c>&lt;RootNamespace&gt;.Assets.&lt;relative&gt;</c> - e.g.
-        /// <c>LiteGridTurbo.DemoShell.Assets.native\windows_x64\TurboDemoCore.dll</c> becomes
-        /// <c>%TEMP%\LiteGridTurboDemo_&lt;guid&gt;\native\windows_x64\TurboDemoCore.dll</c>.
+        /// <c>Assets\&lt;relative&gt;</c> - e.g. <c>Assets\TurboDemoCore.dll</c> becomes
+        /// <c>%TEMP%\LiteGridTurboDemo_&lt;guid&gt;\TurboDemoCore.dll</c>, where
+        /// <see cref="PreloadNativeEngine"/> looks for it.
         /// </summary>
         static string ExtractEmbeddedAssets()
         {
@@ -191,7 +191,14 @@ namespace LiteGridTurbo.DemoShell
             try
             {
                 foreach (string dir in Directory.GetDirectories(Path.GetTempPath(), TempFolderPrefix + "*"))
+                {
+                    // A running instance holds its engine loaded, so the DLL can't be opened for
+                    // writing; its folder is kept whole, not stripped of every file but the DLL.
+                    string engine = Path.Combine(dir, "TurboDemoCore.dll");
+                    try { if (File.Exists(engine)) File.Open(engine, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose(); }
+                    catch { continue; }
                     TryDeleteDirectory(dir);
+                }
             }
             catch { }
         }

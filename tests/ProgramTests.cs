@@ -33,11 +33,17 @@ namespace LiteGridTurbo.DemoShell.Tests
             string leftover = Path.Combine(Path.GetTempPath(), "LiteGridTurboDemo_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(leftover);
             File.WriteAllText(Path.Combine(leftover, "TurboDemoCore.dll"), "stale");
+            // A running instance holds its engine open, and its snippets must survive this start.
+            string running = Path.Combine(Path.GetTempPath(), "LiteGridTurboDemo_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(running);
+            File.WriteAllText(Path.Combine(running, "Grid.bas"), "' snippet");
+            var loadedEngine = new FileStream(Path.Combine(running, "TurboDemoCore.dll"), FileMode.Create, FileAccess.ReadWrite, FileShare.Read);
 
             string assetsDir = (string)CallPrivate("ExtractEmbeddedAssets");
             try
             {
                 Assert.False(Directory.Exists(leftover));
+                Assert.True(File.Exists(Path.Combine(running, "Grid.bas")));
                 Assert.StartsWith(Path.Combine(Path.GetTempPath(), "LiteGridTurboDemo_"), assetsDir);
                 byte[] engine = File.ReadAllBytes(Path.Combine(assetsDir, "TurboDemoCore.dll"));
                 Assert.Equal("MZ", System.Text.Encoding.ASCII.GetString(engine, 0, 2));
@@ -48,6 +54,8 @@ namespace LiteGridTurbo.DemoShell.Tests
             }
             finally
             {
+                loadedEngine.Dispose();
+                Directory.Delete(running, true);
                 Directory.Delete(assetsDir, true);
             }
         }
