@@ -40,7 +40,12 @@ namespace LiteGridTurbo.DemoShell
             // module load never see a zero instance.
             _gridHwnd = NativeMethods.TurboDemo_GetGridHwnd(_nativeHandle);
             if (_gridHwnd == IntPtr.Zero)
+            {
+                // WPF never calls DestroyWindowCore for a window it did not get, so a failed build
+                // destroys the native instance itself.
+                DestroyWindowCore(new HandleRef(this, _gridHwnd));
                 throw new InvalidOperationException("TurboDemo_GetGridHwnd returned null");
+            }
 
             // The delegate is stored in a field before it is handed over, so the garbage collector
             // cannot reclaim it while native code still calls it. It is registered before the
@@ -50,7 +55,10 @@ namespace LiteGridTurbo.DemoShell
 
             int rc = NativeMethods.TurboDemo_LoadDemoModule(_nativeHandle, _moduleId);
             if (rc != 0)
+            {
+                DestroyWindowCore(new HandleRef(this, _gridHwnd));
                 throw new InvalidOperationException("TurboDemo_LoadDemoModule(" + _moduleId + ") returned " + rc);
+            }
 
             // WPF receives the grid's own window, not the native instance handle, so layout and
             // parenting act on the grid directly.
