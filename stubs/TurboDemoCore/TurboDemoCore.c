@@ -1,7 +1,7 @@
 /*
  * STAND-IN for the native grid engine TurboDemoCore.dll, which can't be had here.
  *
- * It exports the 15 functions that NativeMethods (src/LiteGridTurboHost.cs) binds by ordinal, so
+ * It exports the 15 functions that NativeMethods (src/NativeMethods.cs) binds by ordinal, so
  * the shell's own code can run: each instance owns a plain child window, records the module,
  * action, option and column values it is given, lists a real folder into rows that the
  * diagnostics calls read back and the window shows one line each, and reports the last call in
@@ -17,7 +17,7 @@
 
 #define EXPORT __stdcall
 
-/* DemoEventSink in src/NativeExports.cs. */
+/* DemoEventSink in src/DemoEventSink.cs. */
 typedef void (__stdcall *DemoEventSink)(int eventId, int p1, int p2, const wchar_t *text);
 
 #define ACTION_FireTestEvent 3
