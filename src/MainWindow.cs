@@ -38,40 +38,40 @@ namespace LiteGridTurbo.DemoShell
         private static readonly Dictionary<string, ValueTuple<int, string>[]> ModuleActions =
             new Dictionary<string, ValueTuple<int, string>[]>
             {
-                { "ThreeEnginesOneControl", new[] { (4, "Switch to the Next Engine") } },
-                { "SaveRestoreLayout", new[] { (5, "Save Layout, Then Scramble It"), (6, "Restore Saved Layout") } },
-                { "RowDensityDemo", new[] { (7, "Next Row Height") } },
-                { "JsonHelperModule", new[] { (8, "Read and Edit This JSON With the Helper") } },
-                { "HonestLimits", new[] { (10, "Try the Three Refused Calls") } },
-                { "LiveDiagnostics", new[] { (11, "Refresh Counters") } },
-                { "IncrementalSearch", new[] { (12, "Change Type-Ahead Mode") } },
-                { "ColumnChooser", new[] { (13, "Open the Column Picker") } },
-                { "FindBar", new[] { (22, "Open Find Bar") } },
-                { "CopyPasteClipboard", new[] { (14, "Copy Rows + Header Line"), (15, "Copy Rows Only") } },
-                { "UndoRedo", new[] { (16, "Change 3 Cells as One Step"), (17, "Undo"), (18, "Redo") } },
-                { "DragDropRowReorder", new[] { (19, "Show Last Drag Result") } },
-                { "DirectoryListModule", new[] { (21, "Collapse All") } },
-                { "SavedFilterPresets", new[] { (30, "Clear the Filter (Show All)"), (31, "Recall 'Shipped Only'") } },
-                { "StreamingLoad", new[] { (32, "Append 2,000 More Rows") } },
-                { "PrintExport", new[] { (33, "Open the Export Folder") } },
-                { "ChangeTracking", new[] { (34, "Show What Changed"), (35, "Accept Changes"), (36, "Reject Changes") } },
-                { "ViewStateRoundTrip", new[] { (37, "Save View + Selection"), (38, "Scramble"), (39, "Reload, Then Restore") } },
-                { "QuickBindRecordsetDemo", new[] { (40, "Change Prices, Then Refresh (keep my view)") } },
-                { "TreeExpanderStyles", new[] { (41, "Next Expander Style"), (42, "Bigger / Smaller Glyph"), (43, "Accent Colour On/Off") } },
-                { "PerRowHeight", new[] { (44, "Reset Row Heights") } },
-                { "BandedView", new[] { (45, "Show All Bands Again") } }
+                { "ThreeEnginesOneControl", new[] { (DemoIds.ACTION_CycleEngineLive, "Switch to the Next Engine") } },
+                { "SaveRestoreLayout", new[] { (DemoIds.ACTION_SaveLayoutThenMutate, "Save Layout, Then Scramble It"), (DemoIds.ACTION_RestoreLayout, "Restore Saved Layout") } },
+                { "RowDensityDemo", new[] { (DemoIds.ACTION_CycleRowDensity, "Next Row Height") } },
+                { "JsonHelperModule", new[] { (DemoIds.ACTION_RunJsonHelperDemo, "Read and Edit This JSON With the Helper") } },
+                { "HonestLimits", new[] { (DemoIds.ACTION_RunHonestLimitsDemo, "Try the Three Refused Calls") } },
+                { "LiveDiagnostics", new[] { (DemoIds.ACTION_RefreshLiveDiagnostics, "Refresh Counters") } },
+                { "IncrementalSearch", new[] { (DemoIds.ACTION_CycleMatchEntry, "Change Type-Ahead Mode") } },
+                { "ColumnChooser", new[] { (DemoIds.ACTION_OpenColumnChooser, "Open the Column Picker") } },
+                { "FindBar", new[] { (DemoIds.ACTION_OpenFindBarAction, "Open Find Bar") } },
+                { "CopyPasteClipboard", new[] { (DemoIds.ACTION_CopySelectedWithHeaders, "Copy Rows + Header Line"), (DemoIds.ACTION_CopyDataOnly, "Copy Rows Only") } },
+                { "UndoRedo", new[] { (DemoIds.ACTION_ApplyGroupedEdits, "Change 3 Cells as One Step"), (DemoIds.ACTION_UndoGrouped, "Undo"), (DemoIds.ACTION_RedoGrouped, "Redo") } },
+                { "DragDropRowReorder", new[] { (DemoIds.ACTION_RefreshRowDragDiag, "Show Last Drag Result") } },
+                { "DirectoryListModule", new[] { (DemoIds.ACTION_TreeCollapseAllAction, "Collapse All") } },
+                { "SavedFilterPresets", new[] { (DemoIds.ACTION_ClearSavedFilter, "Clear the Filter (Show All)"), (DemoIds.ACTION_RecallShippedOnlyPreset, "Recall 'Shipped Only'") } },
+                { "StreamingLoad", new[] { (DemoIds.ACTION_AppendStreamingChunk, "Append 2,000 More Rows") } },
+                { "PrintExport", new[] { (DemoIds.ACTION_OpenExportFolder, "Open the Export Folder") } },
+                { "ChangeTracking", new[] { (DemoIds.ACTION_ShowWhatChanged, "Show What Changed"), (DemoIds.ACTION_AcceptTrackedChanges, "Accept Changes"), (DemoIds.ACTION_RejectTrackedChanges, "Reject Changes") } },
+                { "ViewStateRoundTrip", new[] { (DemoIds.ACTION_SaveViewAndSelection, "Save View + Selection"), (DemoIds.ACTION_ScrambleView, "Scramble"), (DemoIds.ACTION_ReloadThenRestore, "Reload, Then Restore") } },
+                { "QuickBindRecordsetDemo", new[] { (DemoIds.ACTION_ChangePricesThenRefresh, "Change Prices, Then Refresh (keep my view)") } },
+                { "TreeExpanderStyles", new[] { (DemoIds.ACTION_NextExpanderStyle, "Next Expander Style"), (DemoIds.ACTION_ToggleExpanderSize, "Bigger / Smaller Glyph"), (DemoIds.ACTION_ToggleExpanderAccent, "Accent Colour On/Off") } },
+                { "PerRowHeight", new[] { (DemoIds.ACTION_ResetRowHeights, "Reset Row Heights") } },
+                { "BandedView", new[] { (DemoIds.ACTION_ExpandAllBands, "Show All Bands Again") } }
             };
 
         // Entries of the ThemeGallery dropdown: (action id, caption).
         private static readonly ValueTuple<int, string>[] ThemeGalleryChoices =
         {
-            (23, "Light (built-in)"),
-            (24, "Dark (built-in)"),
-            (25, "Excel-Classic (built-in)"),
-            (26, "High-Contrast (built-in)"),
-            (27, "Ocean (your own colours)"),
-            (28, "Sunset (your own colours)"),
-            (29, "Forest (your own colours)")
+            (DemoIds.ACTION_ThemeBuiltinLight, "Light (built-in)"),
+            (DemoIds.ACTION_ThemeBuiltinDark, "Dark (built-in)"),
+            (DemoIds.ACTION_ThemeBuiltinExcelClassic, "Excel-Classic (built-in)"),
+            (DemoIds.ACTION_ThemeBuiltinHighContrast, "High-Contrast (built-in)"),
+            (DemoIds.ACTION_ThemeCustomOcean, "Ocean (your own colours)"),
+            (DemoIds.ACTION_ThemeCustomSunset, "Sunset (your own colours)"),
+            (DemoIds.ACTION_ThemeCustomForest, "Forest (your own colours)")
         };
 
         private GridHost _host;
@@ -563,9 +563,9 @@ namespace LiteGridTurbo.DemoShell
 
             _realTimeTimer.Tick += (s, e) =>
             {
-                // Action 9 advances the RealTimeData module one step. The timer only runs while
+                // The tick action advances the RealTimeData module one step. The timer only runs while
                 // that module is open and its host was created.
-                if (_host != null) _host.ExecuteAction(9); // Tick
+                if (_host != null) _host.ExecuteAction(DemoIds.ACTION_TickRealTimeData);
             };
 
             _titleText.Text = "Demo Suite";
@@ -857,7 +857,7 @@ namespace LiteGridTurbo.DemoShell
 
             // Real-clipboard actions: append the observed clipboard contents to the status line, so a
             // user can see both what the engine reported it wrote and what is really in the clipboard.
-            if (action == 14 || action == 15)
+            if (action == DemoIds.ACTION_CopySelectedWithHeaders || action == DemoIds.ACTION_CopyDataOnly)
             {
                 try
                 {
@@ -894,10 +894,9 @@ namespace LiteGridTurbo.DemoShell
             // Entry checkpoint: proves whether the managed side even reached this method.
             Trace("OnLoaded start; selfTestOut=" + (_selfTestOut ?? "<null>"));
             // Baseline: the fixed smoke dataset (module id 0).
-            const int kModuleInfrastructureP0 = 0;
             try
             {
-                _host = new GridHost(kModuleInfrastructureP0);
+                _host = new GridHost(DemoIds.MODULE_Phase0Smoke);
                 _host.DemoEvent += (id, p1, p2, text) =>
                 {
                     _lastEvent = string.Format("event {0} ({1},{2}) \"{3}\"", id, p1, p2, text);
@@ -952,17 +951,17 @@ namespace LiteGridTurbo.DemoShell
         assert("create+load (host built, non-null handle)", _host != null && _host.GridHandle != IntPtr.Zero);
 
             // 1. Native test mode: the fixture assertions.
-            int rc = _host.ExecuteAction(1); // SMOKE
+            int rc = _host.ExecuteAction(DemoIds.ACTION_AssertSmoke);
             assert("smoke assertions (native) rc=" + rc, rc == 0);
 
             // 2. Event sink reaches the host.
             _lastEvent = null;
-            rc = _host.ExecuteAction(3); // FIRE_TEST_EVENT
+            rc = _host.ExecuteAction(DemoIds.ACTION_FireTestEvent);
             assert("fire test event rc=" + rc, rc == 0);
             assert("event reached managed sink: " + (_lastEvent ?? "<none>"), _lastEvent != null);
 
             // 3. Data-change cycle.
-            rc = _host.ExecuteAction(2); // CHANGE_DATA
+            rc = _host.ExecuteAction(DemoIds.ACTION_CycleDataModes);
             assert("data-mode cycle (native) rc=" + rc, rc == 0);
 
             // 4. Resize observed at the HWND level: the client size must change when the window is resized.
@@ -986,7 +985,7 @@ namespace LiteGridTurbo.DemoShell
             assert("recreate x20: " + churnResult, churnResult.EndsWith("OK"));
 
             // 6. Final sanity: the grid still fixture-checks clean after all the recreation.
-            rc = _host.ExecuteAction(1);
+            rc = _host.ExecuteAction(DemoIds.ACTION_AssertSmoke);
             assert("smoke assertions after recreate rc=" + rc, rc == 0);
 
             lines.Insert(0, "LiteGrid Turbo demo Phase 0 self-test — " + failures + " failure(s)");
@@ -1001,8 +1000,8 @@ namespace LiteGridTurbo.DemoShell
                 if (_host != null) _host.Dispose();
                 this.UpdateLayout();
                 // Module id 0 is the same baseline dataset used for the first host in
-                // RunPhase0SelfTestMode.
-                _host = new GridHost(0); // Phase 0 fixed dataset (this self-test harness never cycle-switches modules)
+                // RunPhase0SelfTestMode; this harness never switches modules.
+                _host = new GridHost(DemoIds.MODULE_Phase0Smoke);
                 _gridPane.Child = _host;
                 this.UpdateLayout();
                 if (_host.GridHandle == IntPtr.Zero)
@@ -1137,7 +1136,7 @@ namespace LiteGridTurbo.DemoShell
                         var engines = new List<string>();
                         for (int cycle = 1; cycle <= 3; cycle++)
                         {
-                            RunAndLogAction(lines, ref failures, 4, "CycleEngineLive(" + cycle + ")");
+                            RunAndLogAction(lines, ref failures, DemoIds.ACTION_CycleEngineLive, "CycleEngineLive(" + cycle + ")");
                             string engineStatus = ModuleStatus();
                             int at = engineStatus.IndexOf("Now showing: ", StringComparison.Ordinal);
                             // The 13 skipped characters are the length of "Now showing: ". The
@@ -1151,15 +1150,15 @@ namespace LiteGridTurbo.DemoShell
 
                     if (mod.Key == "SaveRestoreLayout")
                     {
-                        RunAndLogAction(lines, ref failures, 5, "SaveLayoutThenMutate");
-                        RunAndLogAction(lines, ref failures, 6, "RestoreLayout");
+                        RunAndLogAction(lines, ref failures, DemoIds.ACTION_SaveLayoutThenMutate, "SaveLayoutThenMutate");
+                        RunAndLogAction(lines, ref failures, DemoIds.ACTION_RestoreLayout, "RestoreLayout");
                     }
 
                     if (mod.Key == "RowDensityDemo")
                     {
-                        RunAndLogAction(lines, ref failures, 7, "CycleRowDensity(1)");
-                        RunAndLogAction(lines, ref failures, 7, "CycleRowDensity(2)");
-                        RunAndLogAction(lines, ref failures, 7, "CycleRowDensity(3)");
+                        RunAndLogAction(lines, ref failures, DemoIds.ACTION_CycleRowDensity, "CycleRowDensity(1)");
+                        RunAndLogAction(lines, ref failures, DemoIds.ACTION_CycleRowDensity, "CycleRowDensity(2)");
+                        RunAndLogAction(lines, ref failures, DemoIds.ACTION_CycleRowDensity, "CycleRowDensity(3)");
                     }
 
                     if (mod.Key == "SavedFilterPresets")
@@ -1169,11 +1168,11 @@ namespace LiteGridTurbo.DemoShell
                         int filteredRows = rows;
                         Assert(lines, ref failures, filteredRows > 0 && filteredRows < 1000,
                             "SavedFilterPresets opens filtered", "rows=" + filteredRows + " (expected 0 < rows < 1000)");
-                        RunAndLogAction(lines, ref failures, 30, "ClearSavedFilter");
+                        RunAndLogAction(lines, ref failures, DemoIds.ACTION_ClearSavedFilter, "ClearSavedFilter");
                         int clearedRows = RowCount();
                         Assert(lines, ref failures, clearedRows == 1000,
                             "SavedFilterPresets after clear", "rows=" + clearedRows + " (expected 1000)");
-                        RunAndLogAction(lines, ref failures, 31, "RecallShippedOnly");
+                        RunAndLogAction(lines, ref failures, DemoIds.ACTION_RecallShippedOnlyPreset, "RecallShippedOnly");
                         int recalledRows = RowCount();
                         Assert(lines, ref failures, recalledRows == filteredRows,
                             "SavedFilterPresets after recall", "rows=" + recalledRows + " (expected " + filteredRows + ")");
@@ -1181,7 +1180,7 @@ namespace LiteGridTurbo.DemoShell
 
                     if (mod.Key == "StreamingLoad")
                     {
-                        RunAndLogAction(lines, ref failures, 32, "AppendStreamingChunk");
+                        RunAndLogAction(lines, ref failures, DemoIds.ACTION_AppendStreamingChunk, "AppendStreamingChunk");
                         int streamedRows = RowCount();
                         // 22000 is the row count the module loads with plus the 2,000 rows one
                         // append adds.
@@ -1219,11 +1218,11 @@ namespace LiteGridTurbo.DemoShell
                         string loadSummary = ModuleStatus();
                         Assert(lines, ref failures, loadSummary.StartsWith("3 cells changed, 1 inserted, 1 deleted", StringComparison.Ordinal),
                             "ChangeTracking load summary", loadSummary);
-                        RunAndLogAction(lines, ref failures, 34, "ShowWhatChanged");
+                        RunAndLogAction(lines, ref failures, DemoIds.ACTION_ShowWhatChanged, "ShowWhatChanged");
                         string changeDetail = ModuleStatus();
                         Assert(lines, ref failures, changeDetail.StartsWith("3 cells changed, 1 inserted, 1 deleted", StringComparison.Ordinal),
                             "ChangeTracking detail keeps the prefix", changeDetail);
-                        RunAndLogAction(lines, ref failures, 36, "RejectTrackedChanges");
+                        RunAndLogAction(lines, ref failures, DemoIds.ACTION_RejectTrackedChanges, "RejectTrackedChanges");
                         string afterReject = ModuleStatus();
                         Assert(lines, ref failures, afterReject.StartsWith("0 cells changed, 0 inserted, 0 deleted", StringComparison.Ordinal),
                             "ChangeTracking after reject", afterReject);
@@ -1231,9 +1230,9 @@ namespace LiteGridTurbo.DemoShell
 
                     if (mod.Key == "ViewStateRoundTrip")
                     {
-                        RunAndLogAction(lines, ref failures, 37, "SaveViewAndSelection");
-                        RunAndLogAction(lines, ref failures, 38, "ScrambleView");
-                        RunAndLogAction(lines, ref failures, 39, "ReloadThenRestore");
+                        RunAndLogAction(lines, ref failures, DemoIds.ACTION_SaveViewAndSelection, "SaveViewAndSelection");
+                        RunAndLogAction(lines, ref failures, DemoIds.ACTION_ScrambleView, "ScrambleView");
+                        RunAndLogAction(lines, ref failures, DemoIds.ACTION_ReloadThenRestore, "ReloadThenRestore");
                         string viewStatus = ModuleStatus();
                         Assert(lines, ref failures, viewStatus.Contains("5/5"),
                             "ViewStateRoundTrip restored 5/5", viewStatus);
@@ -1243,7 +1242,7 @@ namespace LiteGridTurbo.DemoShell
                     {
                         Assert(lines, ref failures, rows == 300,
                             "QuickBindRecordsetDemo recordset rows", "rows=" + rows + " (expected 300)");
-                        RunAndLogAction(lines, ref failures, 40, "ChangePricesThenRefresh");
+                        RunAndLogAction(lines, ref failures, DemoIds.ACTION_ChangePricesThenRefresh, "ChangePricesThenRefresh");
                     }
 
                     if (mod.Key == "TreeExpanderStyles")
@@ -1251,7 +1250,7 @@ namespace LiteGridTurbo.DemoShell
                         // The module opens at style 1; three clicks of Next Expander Style must read
                         // back 2, 0, 1 in the status text.
                         var styleSeq = new List<string>();
-                        foreach (int act in new[] { 41, 41, 41 })
+                        foreach (int act in new[] { DemoIds.ACTION_NextExpanderStyle, DemoIds.ACTION_NextExpanderStyle, DemoIds.ACTION_NextExpanderStyle })
                         {
                             RunAndLogAction(lines, ref failures, act, "NextExpanderStyle");
                             string s = ModuleStatus();
@@ -1264,8 +1263,8 @@ namespace LiteGridTurbo.DemoShell
                         Assert(lines, ref failures, expanderOk,
                             "TreeExpanderStyles propget round trip",
                             "opened at 1, then " + string.Join(" -> ", styleSeq));
-                        RunAndLogAction(lines, ref failures, 42, "ToggleExpanderSize");
-                        RunAndLogAction(lines, ref failures, 43, "ToggleExpanderAccent");
+                        RunAndLogAction(lines, ref failures, DemoIds.ACTION_ToggleExpanderSize, "ToggleExpanderSize");
+                        RunAndLogAction(lines, ref failures, DemoIds.ACTION_ToggleExpanderAccent, "ToggleExpanderAccent");
                     }
 
                     if (mod.Key == "PerRowHeight")
@@ -1274,7 +1273,7 @@ namespace LiteGridTurbo.DemoShell
                         Assert(lines, ref failures,
                             heightStatus.StartsWith("On Hold rows ", StringComparison.Ordinal) && heightStatus.Contains(" px vs "),
                             "PerRowHeight computed override", heightStatus);
-                        RunAndLogAction(lines, ref failures, 44, "ResetRowHeights");
+                        RunAndLogAction(lines, ref failures, DemoIds.ACTION_ResetRowHeights, "ResetRowHeights");
                         // ModuleStatus is called twice here. The detail text is read separately
                         // from the value that was tested.
                         Assert(lines, ref failures, ModuleStatus().StartsWith("Row heights reset:", StringComparison.Ordinal),
@@ -1284,7 +1283,7 @@ namespace LiteGridTurbo.DemoShell
                     if (mod.Key == "BandedView")
                     {
                         // Expand every band back and check the status line reports all columns showing.
-                        RunAndLogAction(lines, ref failures, 45, "ExpandAllBands");
+                        RunAndLogAction(lines, ref failures, DemoIds.ACTION_ExpandAllBands, "ExpandAllBands");
                         string bandsStatus = ModuleStatus();
                         Assert(lines, ref failures, bandsStatus.Contains("all nine columns are showing again"),
                             "BandedView bands restorable",
@@ -1293,12 +1292,12 @@ namespace LiteGridTurbo.DemoShell
 
                     if (mod.Key == "JsonHelperModule")
                     {
-                        RunAndLogAction(lines, ref failures, 8, "RunJsonHelperDemo");
+                        RunAndLogAction(lines, ref failures, DemoIds.ACTION_RunJsonHelperDemo, "RunJsonHelperDemo");
                     }
 
                     if (mod.Key == "RealTimeData")
                     {
-                        RunAndLogAction(lines, ref failures, 9, "TickRealTimeData");
+                        RunAndLogAction(lines, ref failures, DemoIds.ACTION_TickRealTimeData, "TickRealTimeData");
                     }
 
                     if (mod.Key == "DataValidation")
@@ -1345,24 +1344,24 @@ namespace LiteGridTurbo.DemoShell
 
                     if (mod.Key == "HonestLimits")
                     {
-                        RunAndLogAction(lines, ref failures, 10, "RunHonestLimitsDemo");
+                        RunAndLogAction(lines, ref failures, DemoIds.ACTION_RunHonestLimitsDemo, "RunHonestLimitsDemo");
                     }
 
                     if (mod.Key == "IncrementalSearch")
                     {
-                        RunAndLogAction(lines, ref failures, 12, "CycleMatchEntry");
+                        RunAndLogAction(lines, ref failures, DemoIds.ACTION_CycleMatchEntry, "CycleMatchEntry");
                     }
 
                     if (mod.Key == "FindBar")
                     {
-                        RunAndLogAction(lines, ref failures, 22, "OpenFindBar");
+                        RunAndLogAction(lines, ref failures, DemoIds.ACTION_OpenFindBarAction, "OpenFindBar");
                     }
 
                     if (mod.Key == "LiveDiagnostics")
                     {
                         // Refresh must succeed, suppliesAccepted must not be 0 and shapeViolationCount
                         // must be 0.
-                        int rc0 = _host.ExecuteAction(11);
+                        int rc0 = _host.ExecuteAction(DemoIds.ACTION_RefreshLiveDiagnostics);
                         System.Text.StringBuilder s0 = new System.Text.StringBuilder(4096);
                         NativeMethods.TurboDemo_GetStatusText(_host.NativeHandleForDiagnostics, s0, s0.Capacity);
                         string status0 = s0.ToString();
