@@ -638,7 +638,7 @@ namespace LiteGridTurbo.DemoShell
         {
             if (_selfTestOut != null)
             {
-                RunPhase0SelfTestMode();
+                RunSelfTestMode();
                 return;
             }
             if (_verifyAllOut != null)
@@ -889,7 +889,7 @@ namespace LiteGridTurbo.DemoShell
             try { System.IO.File.AppendAllText(Program.TracePath, DateTime.Now.ToString("HH:mm:ss.fff") + "  " + s + "\r\n"); } catch { }
         }
 
-        private void RunPhase0SelfTestMode()
+        private void RunSelfTestMode()
         {
             // Entry checkpoint: proves whether the managed side even reached this method.
             Trace("OnLoaded start; selfTestOut=" + (_selfTestOut ?? "<null>"));
@@ -1000,7 +1000,7 @@ namespace LiteGridTurbo.DemoShell
                 if (_host != null) _host.Dispose();
                 this.UpdateLayout();
                 // Module id 0 is the same baseline dataset used for the first host in
-                // RunPhase0SelfTestMode; this harness never switches modules.
+                // RunSelfTestMode; this harness never switches modules.
                 _host = new GridHost(DemoIds.MODULE_Phase0Smoke);
                 _gridPane.Child = _host;
                 this.UpdateLayout();
