@@ -35,8 +35,8 @@ namespace LiteGridTurbo.DemoShell
         };
 
         // Live action buttons per module key: (action id, caption). Modules not listed show no action buttons.
-        private static readonly Dictionary<string, ValueTuple<int, string>[]> ModuleActions =
-            new Dictionary<string, ValueTuple<int, string>[]>
+        private static readonly Dictionary<string, (int ActionId, string Caption)[]> ModuleActions =
+            new Dictionary<string, (int ActionId, string Caption)[]>
             {
                 { "ThreeEnginesOneControl", new[] { (DemoIds.ACTION_CycleEngineLive, "Switch to the Next Engine") } },
                 { "SaveRestoreLayout", new[] { (DemoIds.ACTION_SaveLayoutThenMutate, "Save Layout, Then Scramble It"), (DemoIds.ACTION_RestoreLayout, "Restore Saved Layout") } },
@@ -63,7 +63,7 @@ namespace LiteGridTurbo.DemoShell
             };
 
         // Entries of the ThemeGallery dropdown: (action id, caption).
-        private static readonly ValueTuple<int, string>[] ThemeGalleryChoices =
+        private static readonly (int ActionId, string Caption)[] ThemeGalleryChoices =
         {
             (DemoIds.ACTION_ThemeBuiltinLight, "Light (built-in)"),
             (DemoIds.ACTION_ThemeBuiltinDark, "Dark (built-in)"),
@@ -312,7 +312,7 @@ namespace LiteGridTurbo.DemoShell
 
                 foreach (var choice in ThemeGalleryChoices)
                 {
-                    _themeSelector.Items.Add(new ComboBoxItem { Content = choice.Item2, Tag = choice.Item1 });
+                    _themeSelector.Items.Add(new ComboBoxItem { Content = choice.Caption, Tag = choice.ActionId });
                 }
                 // Setting SelectedIndex programmatically also raises this handler. Entering
                 // ThemeGallery therefore applies the first theme right away. Leaving the module
@@ -695,7 +695,7 @@ namespace LiteGridTurbo.DemoShell
 
             // Only the modules registered in ModuleActions show action buttons; any other module
             // leaves all three buttons hidden.
-            ValueTuple<int, string>[] moduleActions;
+            (int ActionId, string Caption)[] moduleActions;
             // A key that is not registered leaves moduleActions null. ConfigureActionButton treats
             // null as "hide this button".
             ModuleActions.TryGetValue(m.Key, out moduleActions);
@@ -769,16 +769,16 @@ namespace LiteGridTurbo.DemoShell
             }
         }
 
-        private static void ConfigureActionButton(Button button, ValueTuple<int, string>[] actions, int index)
+        private static void ConfigureActionButton(Button button, (int ActionId, string Caption)[] actions, int index)
         {
             // Index 0 to 2 maps onto the three fixed buttons. A module listing more than three
             // actions has the extra ones ignored.
             if (actions != null && index < actions.Length)
             {
-                button.Content = actions[index].Item2;
+                button.Content = actions[index].Caption;
                 // The action id is kept in Tag. RunModuleAction reads it back with an exact int
                 // unbox.
-                button.Tag = actions[index].Item1;
+                button.Tag = actions[index].ActionId;
                 button.Visibility = Visibility.Visible;
             }
             else
@@ -802,7 +802,7 @@ namespace LiteGridTurbo.DemoShell
             // button is collapsed. With Standard selected and recursion ticked, mode is 1, so the
             // button is shown.
             Visibility treeButtonsVisibility = (mode == LoadModeRecursive) ? Visibility.Visible : Visibility.Collapsed;
-            ValueTuple<int, string>[] currentActions;
+            (int ActionId, string Caption)[] currentActions;
             ModuleActions.TryGetValue(_currentModule.Key, out currentActions);
             if (currentActions != null && currentActions.Length > 0) _actionButton1.Visibility = treeButtonsVisibility;
             if (currentActions != null && currentActions.Length > 1) _actionButton2.Visibility = treeButtonsVisibility;
