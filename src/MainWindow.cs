@@ -437,7 +437,7 @@ namespace LiteGridTurbo.DemoShell
                     // An empty delegate invoked at Render priority runs only after pending render
                     // work is done. That lets the "Listing..." text paint before LoadDirectory
                     // blocks the UI thread.
-                    this.Dispatcher.Invoke(delegate { }, System.Windows.Threading.DispatcherPriority.Render);
+                    this.Dispatcher.Invoke(delegate { }, DispatcherPriority.Render);
                     // The 2 here is a depth limit, not a boolean. This call is the LoadDirectory
                     // overload that takes an int max depth, unlike the Standard path below.
                     int lazyRc = _host.LoadDirectory(folder, 2);
@@ -452,7 +452,7 @@ namespace LiteGridTurbo.DemoShell
                 bool recursive = _recurseCheckBox.IsChecked == true;
                 // The No button is the default result, so pressing Enter or closing the box
                 // cancels. Anything other than an explicit Yes leaves the grid unchanged.
-                if (recursive && System.Windows.MessageBox.Show(
+                if (recursive && MessageBox.Show(
                     this,
                     "Recursive listing walks every subfolder of:\n\n" + folder + "\n\nOn a large folder (or a whole drive) this can take minutes, and the app will be unresponsive the whole time - it cannot be cancelled once started.\n\nContinue?",
                     "Recursive folder listing",
@@ -466,7 +466,7 @@ namespace LiteGridTurbo.DemoShell
                 _statusText.Text = recursive ? "Listing recursively - please wait, this may take a while..." : "Listing...";
                 // Flush a paint before blocking, so the note text above is actually visible before
                 // the host's load call runs.
-                this.Dispatcher.Invoke(delegate { }, System.Windows.Threading.DispatcherPriority.Render);
+                this.Dispatcher.Invoke(delegate { }, DispatcherPriority.Render);
 
                 // This call blocks the UI thread until the listing finishes. No cancel path exists
                 // once it starts.
@@ -508,8 +508,8 @@ namespace LiteGridTurbo.DemoShell
                 _columnVisibilityPanel.Children.Add(cb);
             }
 
-            var controlBand = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromRgb(0xF2, 0xF7, 0xFD));
-            var controlLineBrush = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromRgb(0xD7, 0xE6, 0xF5));
+            var controlBand = new SolidColorBrush(Color.FromRgb(0xF2, 0xF7, 0xFD));
+            var controlLineBrush = new SolidColorBrush(Color.FromRgb(0xD7, 0xE6, 0xF5));
 
             var folderPanelOuter = new StackPanel { Background = controlBand };
             folderPanelOuter.Children.Add(_folderModePanel);
@@ -531,7 +531,7 @@ namespace LiteGridTurbo.DemoShell
                 accentButton.Foreground = Brushes.White;
                 accentButton.FontWeight = FontWeights.SemiBold;
                 accentButton.BorderThickness = new Thickness(0);
-                accentButton.Cursor = System.Windows.Input.Cursors.Hand;
+                accentButton.Cursor = Cursors.Hand;
             }
 
             var footerInner = new StackPanel();
@@ -833,9 +833,9 @@ namespace LiteGridTurbo.DemoShell
             if (fileName == null) return "(no Show-Code snippet for this module yet)";
             try
             {
-                string path = System.IO.Path.Combine(Program.AssetsDir, "vba_snippets", fileName);
-                return System.IO.File.Exists(path)
-                    ? System.IO.File.ReadAllText(path)
+                string path = Path.Combine(Program.AssetsDir, "vba_snippets", fileName);
+                return File.Exists(path)
+                    ? File.ReadAllText(path)
                     : "' Show-Code snippet not yet written: " + fileName;
             }
             catch (Exception ex)
@@ -861,7 +861,7 @@ namespace LiteGridTurbo.DemoShell
             {
                 try
                 {
-                    string clip = System.Windows.Clipboard.ContainsText() ? System.Windows.Clipboard.GetText() : "";
+                    string clip = Clipboard.ContainsText() ? Clipboard.GetText() : "";
                     // Show whitespace as glyphs, not raw escape sequences -- a literal "\t" in a
                     // status line reads like a broken message rather than a tab character.
                     string clipVisible = clip.Replace("\r\n", " ¶ ").Replace("\t", " → ");
@@ -886,7 +886,7 @@ namespace LiteGridTurbo.DemoShell
         {
             // Exceptions are swallowed so that a trace failure never aborts the self-test it is
             // recording.
-            try { System.IO.File.AppendAllText(Program.TracePath, DateTime.Now.ToString("HH:mm:ss.fff") + "  " + s + "\r\n"); } catch { }
+            try { File.AppendAllText(Program.TracePath, DateTime.Now.ToString("HH:mm:ss.fff") + "  " + s + "\r\n"); } catch { }
         }
 
         private void RunSelfTestMode()
@@ -908,7 +908,7 @@ namespace LiteGridTurbo.DemoShell
             catch (Exception ex)
             {
                 Trace("CreateHost THREW: " + ex);
-                System.IO.File.WriteAllText(_selfTestOut, "CreateHost threw:\r\n" + ex);
+                File.WriteAllText(_selfTestOut, "CreateHost threw:\r\n" + ex);
                 // The exit codes are 0 for all passed, 1 for some checks failed, 3 for a host that
                 // could not be created, and 4 for a self-test that threw.
                 Application.Current.Shutdown(3);
@@ -919,14 +919,14 @@ namespace LiteGridTurbo.DemoShell
                 Trace("starting RunSelfTest");
                 var report = RunSelfTest();
                 Trace("RunSelfTest returned, failures=" + report.Failures);
-                System.IO.File.WriteAllText(_selfTestOut, report.Text, Encoding.UTF8);
+                File.WriteAllText(_selfTestOut, report.Text, Encoding.UTF8);
                 Trace("wrote selftest output to " + _selfTestOut);
                 Application.Current.Shutdown(report.Failures == 0 ? 0 : 1);
             }
             catch (Exception ex)
             {
                 Trace("RunSelfTest THREW: " + ex);
-                System.IO.File.WriteAllText(_selfTestOut, "RunSelfTest threw:\r\n" + ex);
+                File.WriteAllText(_selfTestOut, "RunSelfTest threw:\r\n" + ex);
                 Application.Current.Shutdown(4);
             }
         }
@@ -946,7 +946,7 @@ namespace LiteGridTurbo.DemoShell
 
             // An empty delegate at Background priority runs only after layout and render work
             // already queued. That gives the hosted window a real size before the checks begin.
-            this.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Background, (Action)(() => { })); // flush layout
+            this.Dispatcher.Invoke(DispatcherPriority.Background, (Action)(() => { })); // flush layout
 
         assert("create+load (host built, non-null handle)", _host != null && _host.GridHandle != IntPtr.Zero);
 
@@ -1023,7 +1023,7 @@ namespace LiteGridTurbo.DemoShell
             var mod = ModuleCatalog.All.First(m => m.Key == "InfiniteScrollVirtual");
             _host = new GridHost(mod.Id);
             _gridPane.Child = _host;
-            var timer = new System.Windows.Threading.DispatcherTimer { Interval = TimeSpan.FromMilliseconds(300) };
+            var timer = new DispatcherTimer { Interval = TimeSpan.FromMilliseconds(300) };
             int tick = 0;
             timer.Tick += (s, e) =>
             {
@@ -1038,7 +1038,7 @@ namespace LiteGridTurbo.DemoShell
                 if (tick >= 15)
                 {
                     timer.Stop();
-                    System.IO.File.WriteAllText(_diagnoseVirtualOut, string.Join("\r\n", lines) + "\r\n", Encoding.UTF8);
+                    File.WriteAllText(_diagnoseVirtualOut, string.Join("\r\n", lines) + "\r\n", Encoding.UTF8);
                     Application.Current.Shutdown(0);
                 }
             };
@@ -1096,7 +1096,7 @@ namespace LiteGridTurbo.DemoShell
             // machine -- check it explicitly first.
             if (Type.GetTypeFromProgID("ADODB.Recordset") == null)
             {
-                System.IO.File.WriteAllText(_verifyAllOut,
+                File.WriteAllText(_verifyAllOut,
                     "PREREQ FAIL: ADODB.Recordset is not registered on this machine\r\n",
                     Encoding.UTF8);
                 Application.Current.Shutdown(2);
@@ -1118,7 +1118,7 @@ namespace LiteGridTurbo.DemoShell
                     _host = new GridHost(mod.Id);
                     _gridPane.Child = _host;
                     this.UpdateLayout();
-                    this.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Background, (Action)(() => { })); // flush layout/paint
+                    this.Dispatcher.Invoke(DispatcherPriority.Background, (Action)(() => { })); // flush layout/paint
 
                     int rows = NativeMethods.TurboDemo_GetRowCountForDiagnostics(_host.NativeHandleForDiagnostics);
                     bool handleOk = _host.GridHandle != IntPtr.Zero;
@@ -1323,7 +1323,7 @@ namespace LiteGridTurbo.DemoShell
                     if (mod.Key == "IconSets")
                     {
                         // Status must report "3/3" rows loaded.
-                        System.Text.StringBuilder s0 = new System.Text.StringBuilder(256);
+                        StringBuilder s0 = new StringBuilder(256);
                         NativeMethods.TurboDemo_GetStatusText(_host.NativeHandleForDiagnostics, s0, s0.Capacity);
                         bool ok0 = s0.ToString().StartsWith("3/3");
                         lines.Add((ok0 ? "PASS" : "FAIL") + " IconSets load status: " + s0);
@@ -1334,7 +1334,7 @@ namespace LiteGridTurbo.DemoShell
                     {
                         // All 50 rows must load and status must report "50/50".
                         bool ok0 = RowCount() == 50;
-                        System.Text.StringBuilder s1 = new System.Text.StringBuilder(256);
+                        StringBuilder s1 = new StringBuilder(256);
                         NativeMethods.TurboDemo_GetStatusText(_host.NativeHandleForDiagnostics, s1, s1.Capacity);
                         bool ok1 = s1.ToString().StartsWith("50/50");
                         bool ok = ok0 && ok1;
@@ -1362,7 +1362,7 @@ namespace LiteGridTurbo.DemoShell
                         // Refresh must succeed, suppliesAccepted must not be 0 and shapeViolationCount
                         // must be 0.
                         int rc0 = _host.ExecuteAction(DemoIds.ACTION_RefreshLiveDiagnostics);
-                        System.Text.StringBuilder s0 = new System.Text.StringBuilder(4096);
+                        StringBuilder s0 = new StringBuilder(4096);
                         NativeMethods.TurboDemo_GetStatusText(_host.NativeHandleForDiagnostics, s0, s0.Capacity);
                         string status0 = s0.ToString();
                         bool ok = rc0 == 0
@@ -1383,7 +1383,7 @@ namespace LiteGridTurbo.DemoShell
             // This header counts modules: a module with one or more failing checks counts once.
             lines.Insert(0, string.Format("Verify-all-modules: {0}/{1} modules loaded without error",
                 ModuleCatalog.All.Count - failedModules, ModuleCatalog.All.Count));
-            System.IO.File.WriteAllText(_verifyAllOut, string.Join("\r\n", lines) + "\r\n", Encoding.UTF8);
+            File.WriteAllText(_verifyAllOut, string.Join("\r\n", lines) + "\r\n", Encoding.UTF8);
             // Exit code 0 is returned only when no check in any module failed.
             Application.Current.Shutdown(failures == 0 ? 0 : 1);
         }

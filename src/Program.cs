@@ -19,7 +19,7 @@ namespace LiteGridTurbo.DemoShell
         {
             // Trace must never throw, because it is called from startup paths. A failed write is
             // dropped without notice.
-            try { System.IO.File.AppendAllText(TracePath, DateTime.Now.ToString("HH:mm:ss.fff") + "  [Program] " + s + System.Environment.NewLine); }
+            try { File.AppendAllText(TracePath, DateTime.Now.ToString("HH:mm:ss.fff") + "  [Program] " + s + Environment.NewLine); }
             catch { }
         }
         // Diagnostics line of defence that survives even when the process dies from a native
@@ -73,7 +73,7 @@ namespace LiteGridTurbo.DemoShell
                     // 2. This keeps the crash apart from a startup failure (1) and from the code
                     // returned by app.Run.
                     e.Handled = true;
-                    System.Windows.Application.Current.Shutdown(2);
+                    Application.Current.Shutdown(2);
                 };
                 AppDomain.CurrentDomain.UnhandledException += (s, e) =>
                 {
