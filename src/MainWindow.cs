@@ -1323,22 +1323,22 @@ namespace LiteGridTurbo.DemoShell
                     if (mod.Key == "IconSets")
                     {
                         // Status must report "3/3" rows loaded.
-                        StringBuilder s0 = new StringBuilder(256);
-                        NativeMethods.TurboDemo_GetStatusText(_host.NativeHandleForDiagnostics, s0, s0.Capacity);
-                        bool ok0 = s0.ToString().StartsWith("3/3");
-                        lines.Add((ok0 ? "PASS" : "FAIL") + " IconSets load status: " + s0);
-                        if (!ok0) failures++;
+                        StringBuilder iconStatus = new StringBuilder(256);
+                        NativeMethods.TurboDemo_GetStatusText(_host.NativeHandleForDiagnostics, iconStatus, iconStatus.Capacity);
+                        bool ok = iconStatus.ToString().StartsWith("3/3");
+                        lines.Add((ok ? "PASS" : "FAIL") + " IconSets load status: " + iconStatus);
+                        if (!ok) failures++;
                     }
 
                     if (mod.Key == "Countries")
                     {
                         // All 50 rows must load and status must report "50/50".
-                        bool ok0 = RowCount() == 50;
-                        StringBuilder s1 = new StringBuilder(256);
-                        NativeMethods.TurboDemo_GetStatusText(_host.NativeHandleForDiagnostics, s1, s1.Capacity);
-                        bool ok1 = s1.ToString().StartsWith("50/50");
-                        bool ok = ok0 && ok1;
-                        lines.Add((ok ? "PASS" : "FAIL") + " Countries: 50 rows, flag status: " + s1);
+                        bool rowsOk = RowCount() == 50;
+                        StringBuilder flagStatus = new StringBuilder(256);
+                        NativeMethods.TurboDemo_GetStatusText(_host.NativeHandleForDiagnostics, flagStatus, flagStatus.Capacity);
+                        bool flagOk = flagStatus.ToString().StartsWith("50/50");
+                        bool ok = rowsOk && flagOk;
+                        lines.Add((ok ? "PASS" : "FAIL") + " Countries: 50 rows, flag status: " + flagStatus);
                         if (!ok) failures++;
                     }
 
@@ -1361,14 +1361,14 @@ namespace LiteGridTurbo.DemoShell
                     {
                         // Refresh must succeed, suppliesAccepted must not be 0 and shapeViolationCount
                         // must be 0.
-                        int rc0 = _host.ExecuteAction(DemoIds.ACTION_RefreshLiveDiagnostics);
-                        StringBuilder s0 = new StringBuilder(4096);
-                        NativeMethods.TurboDemo_GetStatusText(_host.NativeHandleForDiagnostics, s0, s0.Capacity);
-                        string status0 = s0.ToString();
-                        bool ok = rc0 == 0
-                            && !status0.Contains("\"suppliesAccepted\":0")
-                            && status0.Contains("\"shapeViolationCount\":0");
-                        lines.Add((ok ? "PASS" : "FAIL") + " RefreshLiveDiagnostics rc=" + rc0 + " status=" + status0);
+                        int refreshRc = _host.ExecuteAction(DemoIds.ACTION_RefreshLiveDiagnostics);
+                        StringBuilder sb = new StringBuilder(4096);
+                        NativeMethods.TurboDemo_GetStatusText(_host.NativeHandleForDiagnostics, sb, sb.Capacity);
+                        string diagnostics = sb.ToString();
+                        bool ok = refreshRc == 0
+                            && !diagnostics.Contains("\"suppliesAccepted\":0")
+                            && diagnostics.Contains("\"shapeViolationCount\":0");
+                        lines.Add((ok ? "PASS" : "FAIL") + " RefreshLiveDiagnostics rc=" + refreshRc + " status=" + diagnostics);
                         if (!ok) failures++;
                     }
                 }
