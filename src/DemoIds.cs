@@ -4,12 +4,12 @@ namespace LiteGridTurbo.DemoShell
     public static class DemoIds
     {
         // Modules
-        public const int MODULE_StandardTableView = 1;             // #1
         /// <summary>
         /// These values cross into the native engine through TurboDemo_LoadDemoModule, so each
         /// number is a contract with it. Renumbering or reusing one loads a different module
         /// without any compile error.
         /// </summary>
+        public const int MODULE_StandardTableView = 1;             // #1
         public const int MODULE_ColumnTypes = 2;                    // #2
         public const int MODULE_CheckboxColumn = 3;                // #3
         public const int MODULE_ProgressColumns = 4;                // #4
@@ -77,12 +77,12 @@ namespace LiteGridTurbo.DemoShell
         public const int MODULE_Phase0Smoke = 0;
 
         // Menu actions
-        public const int ACTION_AssertSmoke = 1;
         /// <summary>
         /// Action ids go to TurboDemo_ExecuteDemoAction and share the number space 1 and up with
         /// module ids. The same integer means different things depending on which native call
         /// receives it.
         /// </summary>
+        public const int ACTION_AssertSmoke = 1;
         public const int ACTION_CycleDataModes = 2;
         public const int ACTION_FireTestEvent = 3;
         public const int ACTION_CycleEngineLive = 4;
@@ -133,12 +133,12 @@ namespace LiteGridTurbo.DemoShell
         public const int ACTION_ExpandAllBands            = 45;
 
         // Event ids
-        public const int EVENT_TestEvent = -1;
         /// <summary>
         /// Event ids are negative, which keeps them apart from the positive module and action ids
         /// when all arrive through one integer field. New event ids should continue downward from
         /// -2.
         /// </summary>
+        public const int EVENT_TestEvent = -1;
         public const int EVENT_BeforeTreeExpand = -2;
     }
 }
