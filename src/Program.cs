@@ -8,13 +8,17 @@ using System.Windows.Threading;
 namespace LiteGridTurbo.DemoShell
 {
     /// <summary>
-    /// WPF entry point. Owns the real <see cref="Application"/> object and settings up the shared
+    /// WPF entry point. Owns the real <see cref="Application"/> object and sets up the shared
     /// native engine (see <see cref="NativeMethods.LoadLibraryW"/> below for why this has to happen
-    /// before the first window is constructed) that the <c>Window1</c>/<c>Window2</c>/<c>Window3</c>
-    /// demo pages boot against.
+    /// before the first window is constructed) that the <see cref="MainWindow"/> demo modules
+    /// run against.
     /// </summary>
     public static class Program
     {
+        // Diagnostics line of defence that survives even when the process dies from a native
+        // fatal (access violation, stack overflow, etc.) that neither DispatcherUnhandledException
+        // nor AppDomain.UnhandledException can see: the app calls into a native engine, so those
+        // are the dominant real-world failure path, not managed exceptions.
         static void Trace(string s)
         {
             // Trace must never throw, because it is called from startup paths. A failed write is
@@ -22,11 +26,7 @@ namespace LiteGridTurbo.DemoShell
             try { File.AppendAllText(TracePath, DateTime.Now.ToString("HH:mm:ss.fff") + "  [Program] " + s + Environment.NewLine); }
             catch { }
         }
-        // Diagnostics line of defence that survives even when the process dies from a native
-        // fatal (access violation, stack overflow, etc.) that neither DispatcherUnhandledException
-        // nor AppDomain.UnhandledException can see: the app calls into a native engine, so those
-        // are the dominant real-world failure path, not managed exceptions.
-        const string AssetPrefix = "Assets" + "\\";
+        const string AssetPrefix = "Assets\\";
         const string TempFolderPrefix = "LiteGridTurboDemo_";
 
         public static string AssetsDir { get; private set; }
@@ -96,8 +96,8 @@ namespace LiteGridTurbo.DemoShell
         }
 
         /// <summary>
-        /// Creates a fresh per-process temp folder and copies every embedded asset (the native DLL,
-        /// the per-window controller JSON files, and the shell's own config) into it, preserving the
+        /// Creates a fresh per-process temp folder and copies every embedded asset (the native DLL
+        /// and the Show Code snippets) into it, preserving the
         /// relative layout from the embedded resource name. Resource names are
         /// <c>Assets\&lt;relative&gt;</c> - e.g. <c>Assets\TurboDemoCore.dll</c> becomes
         /// <c>%TEMP%\LiteGridTurboDemo_&lt;guid&gt;\TurboDemoCore.dll</c>, where
@@ -124,7 +124,7 @@ namespace LiteGridTurbo.DemoShell
                     continue;
                 string rel = resourceName.Substring(AssetPrefix.Length);
                 string dest = Path.Combine(root, rel);
-                // The relative part can hold subfolders (for example native\windows_x64\...), so
+                // The relative part can hold subfolders (for example vba_snippets\...), so
                 // parent folders are created before each file is written.
                 Directory.CreateDirectory(Path.GetDirectoryName(dest));
                 using (Stream src = asm.GetManifestResourceStream(resourceName))
@@ -145,7 +145,7 @@ namespace LiteGridTurbo.DemoShell
 
         /// <summary>
         /// Preloads the native engine by full path <b>before</b> any window is constructed. The
-        /// demo page classes (<c>Window1</c>/<c>Window2</c>/<c>Window3</c>) each P/Invoke
+        /// <see cref="NativeMethods"/> entries P/Invoke
         /// <c>[DllImport("TurboDemoCore.dll")]</c> with a bare file name. The CLR's native-library
         /// resolver will accept an <i>already loaded</i> native module, so doing this explicit load
         /// up front makes every later DllImport resolve against our extracted copy instead of
