@@ -948,7 +948,7 @@ namespace LiteGridTurbo.DemoShell
             // already queued. That gives the hosted window a real size before the checks begin.
             this.Dispatcher.Invoke(DispatcherPriority.Background, (Action)(() => { })); // flush layout
 
-        assert("create+load (host built, non-null handle)", _host != null && _host.GridHandle != IntPtr.Zero);
+            assert("create+load (host built, non-null handle)", _host != null && _host.GridHandle != IntPtr.Zero);
 
             // 1. Native test mode: the fixture assertions.
             int rc = _host.ExecuteAction(DemoIds.ACTION_AssertSmoke);
