@@ -27,7 +27,7 @@ namespace LiteGridTurbo.DemoShell
         /// Every entry below binds by ordinal ("#1", "#2", ...) rather than by export name. Each
         /// declaration stays correct only while the DLL keeps the same ordinal for that function.
         /// </summary>
-        private const string Dll = "TurboDemoCore.dll";
+        internal const string Dll = "TurboDemoCore.dll";
 
         /// <summary>
         /// The returned handle is passed to every other TurboDemo_ call and ends with

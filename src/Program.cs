@@ -159,7 +159,7 @@ namespace LiteGridTurbo.DemoShell
         /// </summary>
         static void PreloadNativeEngine(string assetsDir)
         {
-            string path = Path.Combine(assetsDir, "TurboDemoCore.dll");
+            string path = Path.Combine(assetsDir, NativeMethods.Dll);
             if (!File.Exists(path))
                 throw new FileNotFoundException("Expected the extracted native engine here: " + path, path);
             // This has to run before MainWindow is built. Any DllImport of the bare
@@ -194,7 +194,7 @@ namespace LiteGridTurbo.DemoShell
                 {
                     // A running instance holds its engine loaded, so the DLL can't be opened for
                     // writing; its folder is kept whole, not stripped of every file but the DLL.
-                    string engine = Path.Combine(dir, "TurboDemoCore.dll");
+                    string engine = Path.Combine(dir, NativeMethods.Dll);
                     try { if (File.Exists(engine)) File.Open(engine, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose(); }
                     catch { continue; }
                     TryDeleteDirectory(dir);
